@@ -8,10 +8,7 @@ namespace Android.Runtime
 {
     public sealed class RegisterAttribute : Attribute
     {
-        public RegisterAttribute(string name)
-        {
-            Name = name;
-        }
+        public RegisterAttribute(string name) => Name = name;
 
         public RegisterAttribute(string name, string signature, string connector)
         {
@@ -44,17 +41,11 @@ namespace Android.Runtime
 
     public static class JNIEnv
     {
-        public static IntPtr ToLocalJniHandle(global::Java.Lang.Object value)
-        {
-            return value == null ? IntPtr.Zero : value.Handle;
-        }
+        public static IntPtr ToLocalJniHandle(global::Java.Lang.Object value) => value == null ? IntPtr.Zero : value.Handle;
     }
 
     public static class JNINativeWrapper
     {
-        public static Delegate CreateDelegate(Delegate dlg)
-        {
-            return dlg;
-        }
+        public static Delegate CreateDelegate(Delegate dlg) => dlg;
     }
 }

@@ -23,10 +23,7 @@ namespace Android.Util
         {
         }
 
-        public int Size()
-        {
-            return (int)JavaVM.Get(Handle).Call("size", new object[0]);
-        }
+        public int Size() => (int)JavaVM.Get(Handle).Call("size", new object[0]);
 
         public global::Java.Lang.Object ValueAt(int index)
         {

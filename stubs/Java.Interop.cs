@@ -10,10 +10,7 @@ namespace Java.Interop
 {
     public struct JniObjectReference
     {
-        public JniObjectReference(IntPtr handle)
-        {
-            Handle = handle;
-        }
+        public JniObjectReference(IntPtr handle) => Handle = handle;
 
         public IntPtr Handle { get; }
     }
@@ -24,25 +21,14 @@ namespace Java.Interop
         [FieldOffset(0)] internal int Int;
         [FieldOffset(0)] internal IntPtr Handle;
 
-        public JniArgumentValue(int value)
-        {
-            Handle = IntPtr.Zero;
-            Int = value;
-        }
+        public JniArgumentValue(int value) : this() => Int = value;
 
-        public JniArgumentValue(IntPtr value)
-        {
-            Int = 0;
-            Handle = value;
-        }
+        public JniArgumentValue(IntPtr value) : this() => Handle = value;
     }
 
     public sealed class JniType
     {
-        internal JniType(string name)
-        {
-            PeerReference = new JniObjectReference(JavaVM.NewRef(new JavaClass(name)));
-        }
+        internal JniType(string name) => PeerReference = new JniObjectReference(JavaVM.NewRef(new JavaClass(name)));
 
         public JniObjectReference PeerReference { get; }
     }
@@ -64,15 +50,8 @@ namespace Java.Interop
     }
 
     /// <summary>Calls a Java method by "name.signature"; I reads an int argument, L...; a handle.</summary>
-    public sealed unsafe class JniInstanceMethods
+    public sealed unsafe class JniInstanceMethods(JniPeerMembers members)
     {
-        readonly JniPeerMembers members;
-
-        internal JniInstanceMethods(JniPeerMembers members)
-        {
-            this.members = members;
-        }
-
         static object Invoke(string key, global::Java.Lang.Object self, JniArgumentValue* args)
         {
             int dot = key.IndexOf('.');
@@ -91,38 +70,26 @@ namespace Java.Interop
             return JavaVM.Get(self.Handle).Call(key.Substring(0, dot), values.ToArray());
         }
 
-        static JniObjectReference Reference(object value) => new JniObjectReference(JavaVM.NewRef((JavaObject)value));
-
         public JniObjectReference StartCreateInstance(string constructorSignature, Type declaringType, JniArgumentValue* parameters)
         {
             var type = (JavaClass)JavaVM.Get(members.JniPeerType.PeerReference.Handle);
             return new JniObjectReference(JavaVM.NewRef(type.NewInstance()));
         }
 
-        public void FinishCreateInstance(string constructorSignature, global::Java.Lang.Object self, JniArgumentValue* parameters)
-        {
+        public void FinishCreateInstance(string constructorSignature, global::Java.Lang.Object self, JniArgumentValue* parameters) =>
             Invoke("<init>." + constructorSignature, self, parameters);
-        }
 
-        public bool InvokeNonvirtualBooleanMethod(string encodedMember, global::Java.Lang.Object self, JniArgumentValue* parameters)
-        {
-            return (bool)Invoke(encodedMember, self, parameters);
-        }
+        public bool InvokeNonvirtualBooleanMethod(string encodedMember, global::Java.Lang.Object self, JniArgumentValue* parameters) =>
+            (bool)Invoke(encodedMember, self, parameters);
 
-        public JniObjectReference InvokeNonvirtualObjectMethod(string encodedMember, global::Java.Lang.Object self, JniArgumentValue* parameters)
-        {
-            return Reference(Invoke(encodedMember, self, parameters));
-        }
+        public JniObjectReference InvokeNonvirtualObjectMethod(string encodedMember, global::Java.Lang.Object self, JniArgumentValue* parameters) =>
+            new JniObjectReference(JavaVM.NewRef((JavaObject)Invoke(encodedMember, self, parameters)));
 
-        public void InvokeNonvirtualVoidMethod(string encodedMember, global::Java.Lang.Object self, JniArgumentValue* parameters)
-        {
+        public void InvokeNonvirtualVoidMethod(string encodedMember, global::Java.Lang.Object self, JniArgumentValue* parameters) =>
             Invoke(encodedMember, self, parameters);
-        }
 
         /// <summary>Runs the Java implementation; a managed override is reached only from Java.</summary>
-        public JniObjectReference InvokeVirtualObjectMethod(string encodedMember, global::Java.Lang.Object self, JniArgumentValue* parameters)
-        {
-            return Reference(Invoke(encodedMember, self, parameters));
-        }
+        public JniObjectReference InvokeVirtualObjectMethod(string encodedMember, global::Java.Lang.Object self, JniArgumentValue* parameters) =>
+            InvokeNonvirtualObjectMethod(encodedMember, self, parameters);
     }
 }

@@ -14,10 +14,7 @@ namespace Java.Lang
     {
         static readonly JniPeerMembers _members = new XAPeerMembers("java/lang/Object", typeof(Object));
 
-        public Object(IntPtr handle, JniHandleOwnership transfer)
-        {
-            SetHandle(handle, transfer);
-        }
+        public Object(IntPtr handle, JniHandleOwnership transfer) => SetHandle(handle, transfer);
 
         public IntPtr Handle { get; private set; }
 
@@ -45,10 +42,8 @@ namespace Java.Lang
             return (T)Activator.CreateInstance(typeof(T), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { handle, transfer }, null);
         }
 
-        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : Object
-        {
-            return GetObject<T>(handle, transfer);
-        }
+        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : Object =>
+            GetObject<T>(handle, transfer);
 
         public override string ToString() => JavaVM.Get(Handle)?.ToString();
     }

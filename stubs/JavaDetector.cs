@@ -12,10 +12,8 @@ namespace StandIn
     /// <summary>Stands in for the camera: makes a Java frame from grey pixels, one byte each.</summary>
     public static class Camera
     {
-        public static IntPtr CreateFrame(byte[] grey, int width, int height)
-        {
-            return JavaVM.NewRef(new JavaFrame { Grey = grey, Width = width, Height = height });
-        }
+        public static IntPtr CreateFrame(byte[] grey, int width, int height) =>
+            JavaVM.NewRef(new JavaFrame { Grey = grey, Width = width, Height = height });
     }
 
     sealed class JavaFrame : JavaObject
@@ -85,16 +83,8 @@ namespace StandIn
         }
     }
 
-    /// <summary>A SparseArray whose keys are the indexes of its values.</summary>
-    sealed class JavaSparseArray : JavaObject
+    sealed class JavaSparseArray(List<JavaObject> values) : JavaObject
     {
-        readonly List<JavaObject> values;
-
-        internal JavaSparseArray(List<JavaObject> values)
-        {
-            this.values = values;
-        }
-
         internal override object Call(string name, object[] args)
         {
             switch (name)
@@ -109,15 +99,8 @@ namespace StandIn
         }
     }
 
-    sealed class JavaBarcode : JavaObject
+    sealed class JavaBarcode(string rawValue) : JavaObject
     {
-        readonly string rawValue;
-
-        internal JavaBarcode(string rawValue)
-        {
-            this.rawValue = rawValue;
-        }
-
         public override string ToString() => rawValue;
     }
 }

@@ -3,6 +3,9 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Android.Runtime;
 
 namespace StandIn
 {
@@ -21,15 +24,8 @@ namespace StandIn
         }
     }
 
-    sealed class JavaClass : JavaObject
+    sealed class JavaClass(string name) : JavaObject
     {
-        readonly string name;
-
-        internal JavaClass(string name)
-        {
-            this.name = name;
-        }
-
         internal JavaObject NewInstance()
         {
             if (name == "com/google/android/gms/vision/barcode/BarcodeDetector$Builder")
@@ -57,6 +53,27 @@ namespace StandIn
                 }
                 return value.Handle;
             }
+        }
+
+        /// <summary>Java's call, with ints and handles; a managed subclass's override is reached by its Register connector.</summary>
+        public static IntPtr Call(IntPtr self, string name, string signature, params object[] args)
+        {
+            var target = Get(self);
+            var peer = target.Peer;
+            if (peer != null && peer.GetType() != peer.JniPeerMembers.ManagedPeerType)
+            {
+                foreach (var method in peer.GetType().GetMethods().Select(m => m.GetBaseDefinition()))
+                {
+                    var register = method.GetCustomAttribute<RegisterAttribute>();
+                    if (register?.Name == name && register.Signature == signature && !string.IsNullOrEmpty(register.Connector))
+                    {
+                        var connector = method.DeclaringType.GetMethod(register.Connector, BindingFlags.Static | BindingFlags.NonPublic);
+                        var handler = (Delegate)connector.Invoke(null, null);
+                        return (IntPtr)handler.DynamicInvoke(new object[] { IntPtr.Zero, self }.Concat(args).ToArray());
+                    }
+                }
+            }
+            return NewRef((JavaObject)target.Call(name, args.Select(a => a is IntPtr handle ? Get(handle) : a).ToArray()));
         }
 
         internal static JavaObject Get(IntPtr handle)

@@ -13,8 +13,21 @@ public class BarcodeDetectorTests
 {
     class MyBuilder : BarcodeDetector.Builder
     {
-        public MyBuilder(Context context) : base(context)
+        public BarcodeFormat Format;
+        public int Builds;
+
+        public MyBuilder(Context context) : base(context) { }
+
+        public override BarcodeDetector.Builder SetBarcodeFormats(BarcodeFormat format)
         {
+            Format = format;
+            return base.SetBarcodeFormats(format);
+        }
+
+        public override BarcodeDetector Build()
+        {
+            Builds++;
+            return base.Build();
         }
     }
 
@@ -39,18 +52,13 @@ public class BarcodeDetectorTests
     static List<string> Values(BarcodeDetector detector, Frame frame)
     {
         var found = detector.Detect(frame);
-        var values = new List<string>();
-        for (int i = 0; i < found.Size(); i++)
-            values.Add(found.ValueAt(i).ToString());
-        values.Sort();
-        return values;
+        return Enumerable.Range(0, found.Size()).Select(i => found.ValueAt(i).ToString()).Order().ToList();
     }
 
     [Fact]
-    public void BuilderIsCreatedFromAContextAlsoForASubclass()
+    public void BuilderIsCreatedFromAContext()
     {
         Assert.NotEqual(IntPtr.Zero, new BarcodeDetector.Builder(new Context()).Handle);
-        Assert.NotEqual(IntPtr.Zero, new MyBuilder(new Context()).Handle);
     }
 
     [Fact]
@@ -94,5 +102,17 @@ public class BarcodeDetectorTests
         };
         foreach (var (format, text) in codes)
             Assert.Equal(new[] { text }, Values(all, Draw((format, text))));
+    }
+
+    [Fact]
+    public void JavaCallsReachTheSubclassOverrides()
+    {
+        var builder = new MyBuilder(new Context());
+        var chained = JavaVM.Call(builder.Handle, "setBarcodeFormats", "(I)Lcom/google/android/gms/vision/barcode/BarcodeDetector$Builder;", 288);
+        Assert.Equal(BarcodeFormat.QrCode | BarcodeFormat.Ean13, builder.Format);
+        Assert.Same(builder, Java.Lang.Object.GetObject<BarcodeDetector.Builder>(chained, JniHandleOwnership.TransferLocalRef));
+        var built = JavaVM.Call(builder.Handle, "build", "()Lcom/google/android/gms/vision/barcode/BarcodeDetector;");
+        Assert.Equal(1, builder.Builds);
+        Assert.True(Java.Lang.Object.GetObject<BarcodeDetector>(built, JniHandleOwnership.TransferLocalRef).IsOperational);
     }
 }
