@@ -32,8 +32,6 @@ namespace StandIn
                 return new JavaBuilder();
             throw new TypeLoadException(name);
         }
-
-        public override string ToString() => name;
     }
 
     public static class JavaVM
