@@ -85,7 +85,7 @@ namespace Android.Gms.Vision.Barcodes
                 // A one-slot argument block on the stack; a null frame is sent as a zero handle,
                 // which Java receives as null.
                 JniArgumentValue* args = stackalloc JniArgumentValue[1];
-                args[0] = new JniArgumentValue((frame == null) ? IntPtr.Zero : ((global::Java.Lang.Object)frame).Handle);
+                args[0] = new JniArgumentValue((frame == null) ? IntPtr.Zero : frame.Handle);
                 global::Java.Interop.JniObjectReference reference = _members.InstanceMethods.InvokeNonvirtualObjectMethod("detect.(Lcom/google/android/gms/vision/Frame;)Landroid/util/SparseArray;", this, args);
                 // TransferLocalRef hands the local reference from the call to the returned
                 // wrapper, so it is not leaked.
@@ -159,17 +159,17 @@ namespace Android.Gms.Vision.Barcodes
             public unsafe Builder(global::Android.Content.Context context) : base(IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
             {
                 // If a Java instance is already attached, no second one is created.
-                if (((global::Java.Lang.Object)this).Handle != IntPtr.Zero)
+                if (Handle != IntPtr.Zero)
                     return;
 
                 try
                 {
                     JniArgumentValue* args = stackalloc JniArgumentValue[1];
-                    args[0] = new JniArgumentValue((context == null) ? IntPtr.Zero : ((global::Java.Lang.Object)context).Handle);
+                    args[0] = new JniArgumentValue((context == null) ? IntPtr.Zero : context.Handle);
                     // Creation takes two steps: Start allocates the Java object for the runtime
                     // type, which may be a managed subclass; SetHandle binds the object to this
                     // wrapper; Finish completes construction with the same arguments.
-                    var reference = _members.InstanceMethods.StartCreateInstance("(Landroid/content/Context;)V", ((global::Java.Lang.Object)this).GetType(), args);
+                    var reference = _members.InstanceMethods.StartCreateInstance("(Landroid/content/Context;)V", GetType(), args);
                     SetHandle(reference.Handle, JniHandleOwnership.TransferLocalRef);
                     _members.InstanceMethods.FinishCreateInstance("(Landroid/content/Context;)V", this, args);
                 }
