@@ -218,11 +218,9 @@ namespace Android.Gms.Vision.Barcodes
 
             static IntPtr n_SetBarcodeFormats_I(IntPtr jnienv, IntPtr native__this, int native_p0)
             {
-                global::Android.Gms.Vision.Barcodes.BarcodeDetector.Builder __this = global::Java.Lang.Object.GetObject<global::Android.Gms.Vision.Barcodes.BarcodeDetector.Builder>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
                 // The int from Java is cast straight to the enum, so values that are not listed
                 // pass through unchanged; for example, 288 becomes QrCode | Ean13.
-                global::Android.Gms.Vision.Barcodes.BarcodeFormat format = (global::Android.Gms.Vision.Barcodes.BarcodeFormat)native_p0;
-                return JNIEnv.ToLocalJniHandle(__this.SetBarcodeFormats(format));
+                return JNIEnv.ToLocalJniHandle(global::Java.Lang.Object.GetObject<global::Android.Gms.Vision.Barcodes.BarcodeDetector.Builder>(jnienv, native__this, JniHandleOwnership.DoNotTransfer).SetBarcodeFormats((global::Android.Gms.Vision.Barcodes.BarcodeFormat)native_p0));
             }
 
             [global::Android.Runtime.Register("setBarcodeFormats", "(I)Lcom/google/android/gms/vision/barcode/BarcodeDetector$Builder;", "GetSetBarcodeFormats_IHandler")]
